@@ -1,0 +1,11 @@
+namespace GalsaVan.Models {
+	  public class CasketsData{
+		/// <summary>
+		/// The lowercase name must match the JSON key when bound by name.
+		/// </summary>
+		public int id { get; set; }
+		public string Title { get; set; }
+		public string Image { get; set; }
+	
+	}	
+}

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalsaVan.Models;
+using Newtonsoft.Json;
+using Plugin.Connectivity;
+using Plugin.ExternalMaps;
+using Plugin.Messaging;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GalsaVan.TabbedPages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Hotels : ContentPage
+    {
+        List<HotelsData> data;
+        public Hotels(string city)
+        {
+            InitializeComponent();
+            var city1 = city;
+            if (CrossConnectivity.Current.IsConnected)
+            {
+                try
+                { 
+                    // GetData is async void, so the try here only catches what it throws before
+                    // its first await; a failed download or parse after that escapes this catch.
+                    GetData(city1);
+                    // The loading mask is shown after GetData starts, and it runs until its first
+                    // await before this line, so HideDialog only runs after LoadDialog has shown
+                    // the mask.
+                    LoadDialog(); 
+                }
+                catch 
+                { 
+                    ShowAlert();
+                }
+                
+            }
+            else
+            {
+                ShowAlert();
+            }
+        }
+        private async void GetData(string city) 
+        {
+            var hc = new System.Net.Http.HttpClient();
+            string result = await hc.GetStringAsync("https://hotels-data.example/app_data/json/hotels.json");
+            data = JsonConvert.DeserializeObject<List<HotelsData>>(result);
+            HideDialog();
+            string cityname = city;
+            // The JSON field Title holds the city name, so entries are matched by exact,
+            // case-sensitive city; no match gives an empty list, not an error.
+            var objt = data.Where(s1 => s1.Title == cityname)
+                    .Select(s1 => new HotelsData{Phone=s1.Phone, Title = s1.Description ,Address=s1.Address, id = s1.id}).ToList();
+            Title = cityname;
+            hotelsLIst.ItemsSource = objt;
+        }
+        async void ShowAlert()
+        {
+            await DisplayAlert("Example Memorial Services","Internet Connection not Available", "Close");
+        }
+        protected override void OnAppearing ()
+        {
+            base.OnAppearing ();
+        }
+
+        protected override void OnDisappearing ()
+        {
+            base.OnDisappearing ();
+        }
+        void LoadDialog()
+        {
+            Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Loading...", Acr.UserDialogs.MaskType.Black);
+        }
+        void HideDialog()
+        {
+            Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+        
+        }
+        async void HotelsList_ItemTapped (System.Object sender, Xamarin.Forms.ItemTappedEventArgs e)
+        {
+            try
+            {
+            HotelsData mylist = (HotelsData)e.Item;
+            var action = await DisplayActionSheet(mylist.Title, "Close", null, mylist.Phone,mylist.Address);
+            // Comparing the chosen text to Phone then Address means that if both are equal, only
+            // the call branch runs.
+            if (action == mylist.Phone)
+            {
+                    var phoneDialer = CrossMessaging.Current.PhoneDialer;
+                    // Without braces only MakePhoneCall is conditional; the return always runs.
+                    if (mylist.Phone != null && mylist.Phone.Length > 0 &&
+                       phoneDialer.CanMakePhoneCall)
+
+                        phoneDialer.MakePhoneCall(mylist.Phone);
+                        return;
+            }
+            else if (action == mylist.Address)
+            {
+                    await CrossExternalMaps.Current.NavigateTo(mylist.Title, mylist.Address, mylist.Title, null, null, "USA", "");
+                }
+             }
+            catch (Exception)
+            {
+
+               
+            }
+        }
+
+        void TapGestureRecognizer_Call(System.Object sender, System.EventArgs e)
+        {
+           
+            // The hidden button's text is bound to Phone, so the tapped number is read from the
+            // button itself.
+            var name = (sender as Button).Text;
+            var phoneDialer = CrossMessaging.Current.PhoneDialer;
+            if (name != null && name.Length>0 && phoneDialer.CanMakePhoneCall)
+            {
+                phoneDialer.MakePhoneCall(name.ToString());
+            }
+                       
+        }
+
+        void TapGestureRecognizer_Navigate(System.Object sender, System.EventArgs e)
+        {
+            
+            if (CrossConnectivity.Current.IsConnected)
+            {
+                // making sure the address is click
+                var address = (sender as Button).Text;
+                // The hidden button's text is bound to Address; nothing happens when offline.
+                CrossExternalMaps.Current.NavigateTo("", address.ToString(), null, null, null, "USA", "");
+            }
+                       
+        }
+    }
+}
