@@ -18,6 +18,9 @@ namespace GalsaVan.Pages
             infornameText, inforelationText, inforaddressText, inforphoneText, infoemailText;
 
 
+        /// <summary>
+        /// Form page for an immediate service; all fields and layout come from the compiled XAML.
+        /// </summary>
         public Immediate_Service()
         {
             InitializeComponent();

@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Collections.Generic;
 using GalsaVan.Models;
 using Newtonsoft.Json;
-using GalsaVan.Services;
 using Plugin.Connectivity;
 
 namespace GalsaVan.Pages

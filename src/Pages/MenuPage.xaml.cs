@@ -37,7 +37,7 @@ namespace GalsaVan.Pages
             {
                 Title = "Muslim Cemeteries",
                 ImageObject = ImageSource.FromResource("GalsaVan.MDPIcons.muslim.png"),
-                TargetType = typeof(Social_Security_Benefits)
+                TargetType = typeof(Caskets)
             });
             masterPageItems.Add(new MasterPageItem
             {

@@ -4,9 +4,9 @@ using Xamarin.Forms.Xaml;
 namespace GalsaVan.TabbedPages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Counties : ContentPage
+    public partial class Transportation : ContentPage
     {
-        public Counties()
+        public Transportation()
         {
             InitializeComponent();
         }
