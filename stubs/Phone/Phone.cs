@@ -196,6 +196,16 @@ namespace GalsaVan.Stubs
 
         void Back()
         {
+            // The back key closes an open dialog as its cancel button does.
+            if (dialogs.Count > 0)
+            {
+                var dialog = dialogs.Peek();
+                if (dialog is AlertArguments alert)
+                    Answer(() => alert.SetResult(false));
+                else if (dialog is ActionSheetArguments sheet)
+                    Answer(() => sheet.SetResult(sheet.Cancel));
+                return;
+            }
             var root = ModalStack.LastOrDefault() ?? App.MainPage;
             if (!root.SendBackButtonPressed())
                 Close();

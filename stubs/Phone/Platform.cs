@@ -137,7 +137,7 @@ namespace GalsaVan.Stubs
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
             new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("The phone stand-in has no app storage.");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStorage();
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("browser: " + uri);
 
@@ -171,6 +171,30 @@ namespace GalsaVan.Stubs
             timer?.Dispose();
             timer = null;
         }
+    }
+
+    /// <summary>
+    /// The app's own storage on the phone, in a folder under the machine's temporary folder.
+    /// </summary>
+    sealed class AppStorage : IIsolatedStorageFile
+    {
+        static readonly string root = Path.Combine(Path.GetTempPath(), "galsavan-phone");
+
+        static string Full(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult<DateTimeOffset>(File.GetLastWriteTimeUtc(Full(path)));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) =>
+            OpenFileAsync(path, mode, access, FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+            Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     sealed class PhoneDeviceInfo : DeviceInfo
