@@ -248,15 +248,15 @@ namespace GalsaVan.Stubs
                 text.AppendLine("alert: " + alert.Title);
                 text.AppendLine("  " + alert.Message);
                 if (alert.Accept != null)
-                    Numbered(text, "  ", alert.Accept, _ => Answer(() => alert.SetResult(true)));
-                Numbered(text, "  ", alert.Cancel, _ => Answer(() => alert.SetResult(false)));
+                    Item(text, "  ", alert.Accept, true, _ => Answer(() => alert.SetResult(true)));
+                Item(text, "  ", alert.Cancel, true, _ => Answer(() => alert.SetResult(false)));
             }
             else if (dialog is ActionSheetArguments sheet)
             {
                 text.AppendLine("sheet: " + sheet.Title);
                 var buttons = sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(b => b != null);
                 foreach (var button in buttons)
-                    Numbered(text, "  ", button, _ => Answer(() => sheet.SetResult(button)));
+                    Item(text, "  ", button, true, _ => Answer(() => sheet.SetResult(button)));
             }
             return text.ToString();
         }
@@ -267,8 +267,16 @@ namespace GalsaVan.Stubs
             setResult();
         }
 
-        void Numbered(StringBuilder text, string indent, string label, Action<string> action)
+        /// <summary>
+        /// One element on screen, numbered when it can be used.
+        /// </summary>
+        void Item(StringBuilder text, string indent, string label, bool usable, Action<string> action)
         {
+            if (!usable || action == null)
+            {
+                text.AppendLine(indent + label);
+                return;
+            }
             actions.Add(action);
             text.AppendLine($"{indent}[{actions.Count}] {label}");
         }
@@ -285,26 +293,13 @@ namespace GalsaVan.Stubs
                         text.AppendLine(indent + label.Text);
                         break;
                     case Button button:
-                        var handler = Handler(button);
-                        var name = string.IsNullOrEmpty(button.Text) ? handler : button.Text;
-                        if (handler != null && usable)
-                            Numbered(text, indent, name, _ => ((IButtonController)button).SendClicked());
-                        else if (!string.IsNullOrEmpty(name))
-                            text.AppendLine(indent + name);
+                        ShowButton(button, text, indent, usable);
                         break;
                     case Entry entry:
-                        var field = $"{entry.Placeholder}: {entry.Text}";
-                        if (usable)
-                            Numbered(text, indent, field, value => entry.Text = value);
-                        else
-                            text.AppendLine(indent + field);
+                        Item(text, indent, $"{entry.Placeholder}: {entry.Text}", usable, value => entry.Text = value);
                         break;
                     case Picker picker:
-                        var choice = $"{picker.Title}: {picker.SelectedItem}";
-                        if (usable)
-                            Numbered(text, indent, choice, value => picker.SelectedIndex = int.Parse(value));
-                        else
-                            text.AppendLine(indent + choice);
+                        Item(text, indent, $"{picker.Title}: {picker.SelectedItem}", usable, value => picker.SelectedIndex = int.Parse(value));
                         break;
                     case Image image:
                         if (image.Source != null)
@@ -332,19 +327,22 @@ namespace GalsaVan.Stubs
                 var cell = rows[i];
                 var texts = Descendants(cell).Select(e => e is Label l ? l.Text : e is Image m && m.Source != null ? Describe(m.Source) : null)
                     .Where(t => !string.IsNullOrEmpty(t));
-                var row = string.Join(" | ", texts);
-                if (usable)
-                    Numbered(text, indent, row, _ => list.NotifyRowTapped(index, null));
-                else
-                    text.AppendLine(indent + row);
+                Item(text, indent, string.Join(" | ", texts), usable, _ => list.NotifyRowTapped(index, null));
                 // The buttons a row holds can be tapped too.
                 foreach (var button in Descendants(cell).OfType<Button>().Where(b => b.IsVisible))
-                {
-                    var name = string.IsNullOrEmpty(button.Text) ? Handler(button) : button.Text;
-                    if (usable && Handler(button) != null)
-                        Numbered(text, indent + "  ", name, _ => ((IButtonController)button).SendClicked());
-                }
+                    ShowButton(button, text, indent + "  ", usable);
             }
+        }
+
+        /// <summary>
+        /// A button by its text, or where it has none by the name of its Clicked handler.
+        /// </summary>
+        void ShowButton(Button button, StringBuilder text, string indent, bool usable)
+        {
+            var handler = Handler(button);
+            var name = string.IsNullOrEmpty(button.Text) ? handler : button.Text;
+            if (name != null)
+                Item(text, indent, name, usable, handler == null ? null : (Action<string>)(_ => ((IButtonController)button).SendClicked()));
         }
 
         /// <summary>
