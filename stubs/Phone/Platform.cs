@@ -45,7 +45,12 @@ namespace GalsaVan.Stubs
             && Environment.TickCount64 - Interlocked.Read(ref lastRun) >= milliseconds
             && (allowAsyncVoids || Volatile.Read(ref asyncVoids) == 0);
 
-        public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state));
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            // Once the phone is off, what its timers or downloads still post is dropped.
+            try { queue.Add((d, state)); }
+            catch (InvalidOperationException) { }
+        }
 
         public override void Send(SendOrPostCallback d, object state)
         {
