@@ -12,9 +12,9 @@ namespace GalsaVan
     public partial class MainPage : ContentPage
     {
         /// <summary>
-        /// Guards against opening a second page from a double tap: the first tap sets it, and only
+        /// Guards against opening a second page from a double tap: the first tap sets it, and
         /// OnAppearing clears it again, so every other button on this page is ignored until the
-        /// page shows once more.
+        /// page shows once more (or until Message finds it cannot send).
         /// </summary>
         private bool value;
         public MainPage()
@@ -136,9 +136,11 @@ namespace GalsaVan
                 value = true;
                 var messenger = CrossMessaging.Current.SmsMessenger;
                 // Both numbers go in one comma-separated string. When CanSendSms is false, nothing
-                // happens and the guard stays set.
+                // is sent and the guard is cleared.
                 if (messenger.CanSendSms)
                     messenger.SendSms("+1(555)010-0101, +1(555)010-0102");
+                else
+                    value = false;
 
             }
         }
@@ -148,12 +150,13 @@ namespace GalsaVan
             if (value == false)
             {
                 value = true;
-                // The tel: URI opens the dialer, and MakePhoneCall below can open it a second
-                // time. OpenAsync is not awaited, so any failure it raises is not seen here.
-                Launcher.OpenAsync(new Uri(string.Format("tel:{0}", "+1(555)010-0100")));
+                // The tel: URI opens the dialer only where MakePhoneCall cannot. OpenAsync is not
+                // awaited, so any failure it raises is not seen here.
                 var phoneDialer = CrossMessaging.Current.PhoneDialer;
                 if (phoneDialer.CanMakePhoneCall)
                     phoneDialer.MakePhoneCall("+1(555)010-0100", "Lakeside Memorial Chapel");
+                else
+                    Launcher.OpenAsync(new Uri(string.Format("tel:{0}", "+1(555)010-0100")));
             }
         }
 

@@ -38,7 +38,17 @@ namespace GalsaVan
         async void Update()
         {
             // Any result other than latest leads to closing, whatever the user answers.
-            bool isLatest = await CrossLatestVersion.Current.IsUsingLatestVersion();
+            bool isLatest;
+            try
+            {
+                isLatest = await CrossLatestVersion.Current.IsUsingLatestVersion();
+            }
+            catch
+            {
+                // A store lookup that fails or times out does not hold the app on this screen.
+                ProceedToApp();
+                return;
+            }
 
             if (!isLatest)
             {
@@ -76,7 +86,7 @@ namespace GalsaVan
         //close application
         public void closeApplication()
         {
-            Process.GetCurrentProcess().CloseMainWindow();
+            Environment.Exit(0);
         }
 
     }

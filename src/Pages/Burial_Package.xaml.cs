@@ -41,10 +41,18 @@ namespace GalsaVan.Pages
         }
         async void GetData()
         {
-            HttpClient httpClient = new HttpClient();
-            data = JsonConvert.DeserializeObject<List<BurialPackage>>(await httpClient.GetStringAsync("http://packages.example/json/Islamic_burial_package.json"));
-             HideDialog();
-            CemetrieslistView.ItemsSource = data;
+            try
+            {
+                HttpClient httpClient = new HttpClient();
+                data = JsonConvert.DeserializeObject<List<BurialPackage>>(await httpClient.GetStringAsync("http://packages.example/json/Islamic_burial_package.json"));
+                HideDialog();
+                CemetrieslistView.ItemsSource = data;
+            }
+            catch
+            {
+                HideDialog();
+                ShowAlert();
+            }
         }
 
 

@@ -43,10 +43,18 @@ namespace GalsaVan.Pages
         }
         async void GetData()
         {
-            HttpClient httpClient = new HttpClient();
-            data = JsonConvert.DeserializeObject<List<GalleryData>>(await httpClient.GetStringAsync("http://memorial.example/app_data/json/gallery.json"));
-             HideDialog();
-            GallerylistView.ItemsSource = data;
+            try
+            {
+                HttpClient httpClient = new HttpClient();
+                data = JsonConvert.DeserializeObject<List<GalleryData>>(await httpClient.GetStringAsync("http://memorial.example/app_data/json/gallery.json"));
+                HideDialog();
+                GallerylistView.ItemsSource = data;
+            }
+            catch
+            {
+                HideDialog();
+                ShowAlert();
+            }
         }
 
 

@@ -406,6 +406,10 @@ namespace GalsaVan.Pages
 
 
             }
+            else
+            {
+                DisplayMessage(2);
+            }
         }
     }
 }

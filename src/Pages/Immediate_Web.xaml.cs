@@ -23,17 +23,24 @@ namespace GalsaVan.Pages
             }
         }
         /// <summary>
-        /// Runs only when the device reports a connection at construction; as async void, a failed
-        /// download or parse is not observed by the constructor.
+        /// Runs only when the device reports a connection at construction; a failed download or
+        /// parse shows the no-connection alert and leaves the page blank.
         /// </summary>
         private async void GetData() {
-            var http = new HttpClient();
-            string contents = await http.GetStringAsync("https://memorial-services.example/app_data/json/webview_Immediate.json");
+            try
+            {
+                var http = new HttpClient();
+                string contents = await http.GetStringAsync("https://memorial-services.example/app_data/json/webview_Immediate.json");
 
-            data = JsonConvert.DeserializeObject<List<ImmediateData>>(contents);
+                data = JsonConvert.DeserializeObject<List<ImmediateData>>(contents);
 
-            // Only the first entry's Url is shown; any further entries in the list are ignored.
-            webview.Source = data[0].Url;
+                // Only the first entry's Url is shown; any further entries in the list are ignored.
+                webview.Source = data[0].Url;
+            }
+            catch
+            {
+                getAlert();
+            }
         }
         private bool checkConnectivity()
         {

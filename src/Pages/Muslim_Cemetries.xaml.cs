@@ -42,17 +42,22 @@ namespace GalsaVan.Pages
 
         private async void GetData()
         {
-           
+            try
+            {
+                var httpClient = new HttpClient();
+                var json = await httpClient.GetStringAsync("http://data.example/json/cemeteries.json");
+                data = JsonConvert.DeserializeObject<List<CemeteriesData>>(json);
 
-            var httpClient = new HttpClient();
-            var json = await httpClient.GetStringAsync("http://data.example/json/cemeteries.json");
-            data = JsonConvert.DeserializeObject<List<CemeteriesData>>(json);
+                HideDialog();
 
-            // HideLoading is reached only when the download and parsing succeed; if either throws,
-            // the loading mask stays up.
-            HideDialog();
-
-            CemetrieslistView.ItemsSource = data;
+                CemetrieslistView.ItemsSource = data;
+            }
+            catch
+            {
+                // If the download or parsing throws, the loading mask comes down before the alert.
+                HideDialog();
+                ShowAlert();
+            }
         }
 
        
@@ -91,10 +96,11 @@ namespace GalsaVan.Pages
             String num = ((CemeteriesData)e.Item).Phone;
             // The tapped phone number gets a "+1" prefix; for example "5550100" becomes
             // "tel:+15550100".
-            Device.OpenUri(new Uri(string.Format("tel:{0}", "+1" + num)));
             var phoneDialer = CrossMessaging.Current.PhoneDialer;
             if (phoneDialer.CanMakePhoneCall)
                 phoneDialer.MakePhoneCall("+1" + num, "Belvito Funeral Homes");
+            else
+                Device.OpenUri(new Uri(string.Format("tel:{0}", "+1" + num)));
 
 
         }

@@ -47,7 +47,7 @@ namespace GalsaVan.Pages
                     var message = new ShareMessage();
 
                     message.Title = "GalsaVan";
-                    message.Url = "For iOS user: /n/n https://itunes.apple.com/app/galsavan/id0000000000?mt=8";
+                    message.Url = "https://itunes.apple.com/app/galsavan/id0000000000?mt=8";
 
                     await CrossShare.Current.Share(message);
                 }

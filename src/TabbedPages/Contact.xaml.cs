@@ -52,23 +52,28 @@ namespace GalsaVan.TabbedPages
 
         }
         /// <summary>
-        /// If the request or parsing throws, HideDialog is never reached, and the exception escapes
-        /// the async void method instead of reaching the constructor.
+        /// If the request or parsing throws, the loading dialog is hidden and the no-connection
+        /// alert shown, since the exception cannot reach the constructor.
         /// </summary>
         private async void GetData()
         {
-         
+            try
+            {
+                var client = new HttpClient();
+                var streamTask = client.GetStringAsync("https://memorials.example/app_data/json/contact.json");
+                var content = await streamTask;
 
-            var client = new HttpClient();
-            var streamTask = client.GetStringAsync("https://memorials.example/app_data/json/contact.json");
-            var content = await streamTask;
-
-            // The feed must be a JSON array of ContactData objects. ItemsSource is assigned only
-            // after the download completes, so the list stays empty until then.
-            data = JsonConvert.DeserializeObject<List<ContactData>>(content);
-           HideDialog();
-            MorelistView.ItemsSource = data;
-
+                // The feed must be a JSON array of ContactData objects. ItemsSource is assigned only
+                // after the download completes, so the list stays empty until then.
+                data = JsonConvert.DeserializeObject<List<ContactData>>(content);
+                HideDialog();
+                MorelistView.ItemsSource = data;
+            }
+            catch
+            {
+                HideDialog();
+                ShowAlert();
+            }
         }
        
 
@@ -111,14 +116,12 @@ namespace GalsaVan.TabbedPages
         {
             try
             {
-                // An entry whose Section1 is null makes the Equals call below throw. The outer
-                // catch then swallows that exception, so the tap does nothing.
                 var item = (ContactData)e.Item;
               
                 var section1 = item.Section1;
                 var section2 = item.Section2;
                 var section3 = item.Section3;
-                if (section1.Equals("Phone"))
+                if (section1 == "Phone")
                 {
                   // DisplayActionSheet returns the text of the button pressed, so the result is
                   // compared with Section2 and Section3 to see which number was picked. Pressing
@@ -126,17 +129,17 @@ namespace GalsaVan.TabbedPages
                   var  result = await  DisplayActionSheet("Click the below numbers to call us", "Close",null, section2, section3);
                    
 
-                    if (result.Equals(section2))
+                    if (result == section2)
                     {
                         try
                         {
                             // Both the URI and the dialer get "+1" prepended, so the feed's
                             // numbers must hold only the local part without a country code.
-                            Device.OpenUri(new Uri(String.Format("tel:{0}", "+1"+result)));
-
                             var phoneDialer = CrossMessaging.Current.PhoneDialer;
                             if (phoneDialer.CanMakePhoneCall)
                                 phoneDialer.MakePhoneCall("+1"+result, "Rosewood Memorials");
+                            else
+                                Device.OpenUri(new Uri(String.Format("tel:{0}", "+1"+result)));
 
                         }
 
@@ -149,7 +152,7 @@ namespace GalsaVan.TabbedPages
 
 
                     }
-                    else if (result.Equals(section3))
+                    else if (result == section3)
                     {
 
 
@@ -157,11 +160,11 @@ namespace GalsaVan.TabbedPages
 
                         try
                         {
-                            Device.OpenUri(new Uri(String.Format("tel:{0}", "+1"+result)));
-
                             var phoneDialer = CrossMessaging.Current.PhoneDialer;
                             if (phoneDialer.CanMakePhoneCall)
                                 phoneDialer.MakePhoneCall("+1"+result, "Rosewood Memorials");
+                            else
+                                Device.OpenUri(new Uri(String.Format("tel:{0}", "+1"+result)));
 
                         }
 
@@ -186,7 +189,7 @@ namespace GalsaVan.TabbedPages
                     var result = await DisplayActionSheet("Send us an email at", "Close",null, section2, section3);
 
 
-                    if (result.Equals(section2))
+                    if (result == section2)
                     {
 
 
@@ -204,7 +207,7 @@ namespace GalsaVan.TabbedPages
 
 
                     }
-                    else if (result.Equals(section3))
+                    else if (result == section3)
                     {
 
 

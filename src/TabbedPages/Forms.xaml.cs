@@ -45,11 +45,19 @@ namespace GalsaVan.TabbedPages
 
         private async void GetData()
         {
-            var client = new HttpClient();
-            var stringcontent = await client.GetStringAsync("http://cedargrovechapel.example/app_data/json/forms.json");
-            data = JsonConvert.DeserializeObject<List<FormsData>>(stringcontent);
-            HideDialog();
-            FormslistView.ItemsSource = data;
+            try
+            {
+                var client = new HttpClient();
+                var stringcontent = await client.GetStringAsync("http://cedargrovechapel.example/app_data/json/forms.json");
+                data = JsonConvert.DeserializeObject<List<FormsData>>(stringcontent);
+                HideDialog();
+                FormslistView.ItemsSource = data;
+            }
+            catch
+            {
+                HideDialog();
+                ShowAlert();
+            }
         }
 
         private async void ShowAlert()

@@ -24,7 +24,7 @@ namespace GalsaVan.TabbedPages
                 try
                 { 
                     // GetData is async void, so the try here only catches what it throws before
-                    // its first await; a failed download or parse after that escapes this catch.
+                    // its first await; GetData handles a failed download or parse after that.
                     GetData(city1);
                     // The loading mask is shown after GetData starts, and it runs until its first
                     // await before this line, so HideDialog only runs after LoadDialog has shown
@@ -44,17 +44,25 @@ namespace GalsaVan.TabbedPages
         }
         private async void GetData(string city) 
         {
-            var hc = new System.Net.Http.HttpClient();
-            string result = await hc.GetStringAsync("https://hotels-data.example/app_data/json/hotels.json");
-            data = JsonConvert.DeserializeObject<List<HotelsData>>(result);
-            HideDialog();
-            string cityname = city;
-            // The JSON field Title holds the city name, so entries are matched by exact,
-            // case-sensitive city; no match gives an empty list, not an error.
-            var objt = data.Where(s1 => s1.Title == cityname)
-                    .Select(s1 => new HotelsData{Phone=s1.Phone, Title = s1.Description ,Address=s1.Address, id = s1.id}).ToList();
-            Title = cityname;
-            hotelsLIst.ItemsSource = objt;
+            try
+            {
+                var hc = new System.Net.Http.HttpClient();
+                string result = await hc.GetStringAsync("https://hotels-data.example/app_data/json/hotels.json");
+                data = JsonConvert.DeserializeObject<List<HotelsData>>(result);
+                HideDialog();
+                string cityname = city;
+                // The JSON field Title holds the city name, so entries are matched by exact,
+                // case-sensitive city; no match gives an empty list, not an error.
+                var objt = data.Where(s1 => s1.Title == cityname)
+                        .Select(s1 => new HotelsData{Phone=s1.Phone, Title = s1.Description ,Address=s1.Address, id = s1.id}).ToList();
+                Title = cityname;
+                hotelsLIst.ItemsSource = objt;
+            }
+            catch
+            {
+                HideDialog();
+                ShowAlert();
+            }
         }
         async void ShowAlert()
         {

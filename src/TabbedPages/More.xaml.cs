@@ -35,15 +35,24 @@ namespace GalsaVan.TabbedPages
 
         private async void GetData()
         {
-            var httpClient = new HttpClient();
-            // Expects a JSON array of menu entries.
-            var json = await httpClient.GetStringAsync("http://memorialservices.example/app_data/json/kfh_more.json");
-            data = JsonConvert.DeserializeObject<List<MoreData>>(json);
+            try
+            {
+                var httpClient = new HttpClient();
+                // Expects a JSON array of menu entries.
+                var json = await httpClient.GetStringAsync("http://memorialservices.example/app_data/json/kfh_more.json");
+                data = JsonConvert.DeserializeObject<List<MoreData>>(json);
 
-            // The overlay is hidden before the list is filled.
-            HideDialog();
+                // The overlay is hidden before the list is filled.
+                HideDialog();
 
-            MorelistView.ItemsSource = data;
+                MorelistView.ItemsSource = data;
+            }
+            catch
+            {
+                // A failed request or parse hides the overlay too, then says so.
+                HideDialog();
+                ShowAlert();
+            }
         }
 
         private async void ShowAlert()

@@ -60,9 +60,10 @@ namespace GalsaVan.TabbedPages
             string res;
             try
             {
-                // Any failure to fetch the file, not only a lost connection, ends in the same
-                // no-connection alert after the loading dialog is closed.
+                // Any failure to fetch or parse the file, not only a lost connection, ends in the
+                // same no-connection alert after the loading dialog is closed.
                 res = await client.GetStringAsync("http://app-data.example/app_data/json/mosques.json");
+                data = JsonConvert.DeserializeObject<List<MosquesData>>(res);
             }
             catch
             {
@@ -72,7 +73,6 @@ namespace GalsaVan.TabbedPages
             }
             // The whole file is downloaded and filtered here by an exact, case-sensitive match on
             // City; a city with no entries leaves an empty list and no message.
-            data = JsonConvert.DeserializeObject<List<MosquesData>>(res);
             HideDialog();
 
            

@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
+using Plugin.Messaging;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -39,6 +40,9 @@ namespace GalsaVan.Stubs
             Device.Info = new PhoneDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
+            // The app may end the process itself: what the device was given last still shows.
+            var screen = Console.Out;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => screen.Write(deviceLines.ToString());
             // The plug-in stand-ins write their device lines to standard output.
             Console.SetOut(deviceOut);
         }
@@ -51,6 +55,7 @@ namespace GalsaVan.Stubs
             Current?.Dispose();
             Current = this;
             CrossConnectivity.Current.AirplaneMode = false;
+            CrossMessaging.Current.SmsMessenger.CanSendSms = true;
             ui = new UiThread(ShowScreen);
             PlatformServices.Ui = ui;
             MessagingCenter.Subscribe<Page, AlertArguments>(this, AlertSignal, (page, args) => dialogs.Enqueue(args));

@@ -15,7 +15,10 @@ namespace Plugin.Messaging
 
     public class SmsMessenger
     {
-        public bool CanSendSms => true;
+        /// <summary>
+        /// False on a phone that cannot send SMS, as a test sets it; a new phone can.
+        /// </summary>
+        public bool CanSendSms { get; set; } = true;
 
         public void SendSms(string recipient)
         {

@@ -44,8 +44,8 @@ namespace GalsaVan.Tests
             Tap("Phone");
             Assert.Contains("sheet: Click the below numbers to call us", Screen);
             Tap("5550142");
-            Assert.Contains("browser: tel:+15550142", Screen);
-            Assert.Contains("dialer: +15550142 Rosewood Memorials", Screen);
+            Assert.StartsWith("dialer: +15550142 Rosewood Memorials\n", Screen);
+            Assert.DoesNotContain("browser: tel:", Screen);
 
             Tap("e-mail");
             Tap("office@galsavan.example");
@@ -57,6 +57,20 @@ namespace GalsaVan.Tests
             Tap("Fax");
             Assert.Contains("sheet: Send us a Fax at\n  [1] 5550143\n  [2] 5550144\n  [3] Close", Screen);
             Assert.DoesNotContain("dialer:", Tap("5550143"));
+        }
+
+        [Theory]
+        [InlineData(null, "Contact Us", "Rosewood Memorials")]
+        [InlineData("Local Mosques", "Sacramento", "Belvito Funeral Homes")]
+        [InlineData("Halal Restaurants", "Sacramento", "Example Memorial Services")]
+        public void APageWhoseServerFailsSaysSo(string list, string entry, string title)
+        {
+            if (list != null)
+                Tap(list);
+            BreakTheFeeds();
+            Tap(entry);
+            Assert.Contains($"alert: {title}\n  Internet Connection not Available", Screen);
+            Assert.DoesNotContain("(loading)", Screen);
         }
 
         [Fact]

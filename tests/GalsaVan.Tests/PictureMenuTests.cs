@@ -18,13 +18,30 @@ namespace GalsaVan.Tests
             Assert.Contains("] " + entry, Screen);
         }
 
+        [Theory]
+        [InlineData("package_Button_Clicked", "Belvito Funeral Homes")]
+        [InlineData("Muslim_Button_Clicked", "Belvito Funeral Homes")]
+        [InlineData("Gallery_Button_Clicked", "Belvito Funeral Homes")]
+        [InlineData("Immediate_Button_Clicked", "Memorial Services")]
+        [InlineData("Forms_Button_Clicked", "Cedar Grove Chapel")]
+        [InlineData("More_Button_Clicked", "Cedar Memorial Services")]
+        public void AFeedPageWhoseServerFailsSaysSo(string button, string title)
+        {
+            BreakTheFeeds();
+            Tap(button);
+            Assert.Contains($"alert: {title}\n  Internet Connection not Available", Screen);
+            Assert.DoesNotContain("(loading)", Screen);
+        }
+
         [Fact]
-        public void ShareAppSharesTheStoreLinkForAndroidAndNothingOnClose()
+        public void ShareAppSharesTheStoreLinksAndNothingOnClose()
         {
             Tap("Share_Button_Clicked");
             Tap("Button_Clicked");
             Assert.Contains("sheet: Share with", Screen);
-            Assert.StartsWith("share: GalsaVan https://play.google.com/store/apps/details?id=com.app.galsavan", Tap("Android user"));
+            Assert.StartsWith("share: GalsaVan https://play.google.com/store/apps/details?id=com.app.galsavan\n", Tap("Android user"));
+            Tap("Button_Clicked");
+            Assert.StartsWith("share: GalsaVan https://itunes.apple.com/app/galsavan/id0000000000?mt=8\n", Tap("iOS user"));
             Tap("Button_Clicked");
             Assert.DoesNotContain("share:", Tap("Close"));
         }
@@ -35,8 +52,8 @@ namespace GalsaVan.Tests
             Tap("Muslim_Button_Clicked");
             Assert.Contains("Five Pillars Farm Cemetery", Screen);
             Tap("Five Pillars Farm Cemetery");
-            Assert.Contains("browser: tel:+15550122", Screen);
-            Assert.Contains("dialer: +15550122 Belvito Funeral Homes", Screen);
+            Assert.StartsWith("dialer: +15550122 Belvito Funeral Homes\n", Screen);
+            Assert.DoesNotContain("browser: tel:", Screen);
         }
 
         [Fact]
@@ -70,7 +87,8 @@ namespace GalsaVan.Tests
         public void CallDialsTheChapel()
         {
             Tap("Call_Button_Clicked");
-            Assert.Contains("dialer: +1(555)010-0100 Lakeside Memorial Chapel", Screen);
+            Assert.StartsWith("dialer: +1(555)010-0100 Lakeside Memorial Chapel\n", Screen);
+            Assert.DoesNotContain("browser: tel:", Screen);
         }
 
         [Fact]
@@ -78,6 +96,15 @@ namespace GalsaVan.Tests
         {
             Tap("Message_Button_Clicked");
             Assert.StartsWith("sms: +1(555)010-0101, +1(555)010-0102", Screen);
+        }
+
+        [Fact]
+        public void OnAPhoneThatCannotTextMessageLeavesTheMenuUsable()
+        {
+            Plugin.Messaging.CrossMessaging.Current.SmsMessenger.CanSendSms = false;
+            Assert.DoesNotContain("sms:", Tap("Message_Button_Clicked"));
+            Tap("Services_Button_Clicked");
+            Assert.Equal("Services", Page);
         }
 
         [Theory]

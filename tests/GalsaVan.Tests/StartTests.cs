@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 namespace GalsaVan.Tests
@@ -13,19 +15,43 @@ namespace GalsaVan.Tests
             Assert.DoesNotContain("New Version", Screen);
         }
 
-        [Fact]
-        public void ANewerVersionInTheStoreOffersTheUpdate()
+        /// <summary>
+        /// The app ends its process after the offer, so it runs on a phone of its own here, whose
+        /// input stays open as a user's does.
+        /// </summary>
+        [Theory]
+        [InlineData("1", true)]
+        [InlineData("2", false)]
+        public void ANewerVersionInTheStoreOffersTheUpdateAndTheAppCloses(string answer, bool opensTheStore)
         {
-            Environment.SetEnvironmentVariable("STORE_VERSION", "99.0");
+            var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Phone.dll"))
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            start.Environment["STORE_VERSION"] = "99.0";
+            using (var phone = Process.Start(start))
+            {
+                phone.StandardInput.WriteLine(answer);
+                var closed = phone.WaitForExit(60000);
+                if (!closed)
+                    phone.Kill();
+                var screen = phone.StandardOutput.ReadToEnd();
+                Assert.Contains("alert: New Version", screen);
+                Assert.DoesNotContain("Enter", screen);
+                Assert.Equal(opensTheStore, screen.Contains("\nstore: GalsaVan"));
+                Assert.True(closed, "the app stays open after the offer:\n" + screen);
+            }
+        }
+
+        [Fact]
+        public void AFailedStoreLookupOpensTheLandingPage()
+        {
+            Environment.SetEnvironmentVariable("STORE_VERSION", "unlisted");
             try
             {
                 using (var phone = new Stubs.Phone())
-                {
-                    var screen = phone.Start();
-                    Assert.Contains("alert: New Version", screen);
-                    Assert.DoesNotContain("Enter", screen);
-                    Assert.StartsWith("store: GalsaVan", phone.Send("1"));
-                }
+                    Assert.Contains("Our licensed Female Staff takes care of deceased females", phone.Start());
             }
             finally
             {

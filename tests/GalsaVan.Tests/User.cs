@@ -1,6 +1,11 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using GalsaVan.Stubs;
 using Xunit;
 
@@ -16,6 +21,9 @@ namespace GalsaVan.Tests
     {
         protected readonly Phone Phone = new Phone();
 
+        readonly IWebProxy feedsProxy = HttpClient.DefaultProxy;
+        TcpListener brokenFeeds;
+
         protected string Screen { get; private set; }
 
         /// <summary>
@@ -28,7 +36,38 @@ namespace GalsaVan.Tests
             Screen = Phone.Start();
         }
 
-        public void Dispose() => Phone.Dispose();
+        public void Dispose()
+        {
+            Phone.Dispose();
+            HttpClient.DefaultProxy = feedsProxy;
+            brokenFeeds?.Stop();
+        }
+
+        /// <summary>
+        /// From now on the feed hosts fail while the phone stays connected: the app reaches them
+        /// through a proxy on this machine that answers every request with a page that is not
+        /// JSON, so an http feed does not parse and an https one does not connect.
+        /// </summary>
+        protected void BreakTheFeeds()
+        {
+            brokenFeeds = new TcpListener(IPAddress.Loopback, 0);
+            brokenFeeds.Start();
+            HttpClient.DefaultProxy = new WebProxy("http://" + brokenFeeds.LocalEndpoint);
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    using (var client = await brokenFeeds.AcceptTcpClientAsync())
+                    {
+                        var stream = client.GetStream();
+                        await stream.ReadAsync(new byte[8192], 0, 8192);
+                        var page = "<html>Service Unavailable</html>";
+                        var answer = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Length: {page.Length}\r\nConnection: close\r\n\r\n{page}");
+                        await stream.WriteAsync(answer, 0, answer.Length);
+                    }
+                }
+            });
+        }
 
         /// <summary>
         /// Starts at the picture menu, past the landing page.
