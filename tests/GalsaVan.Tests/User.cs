@@ -60,7 +60,7 @@ namespace GalsaVan.Tests
                     using (var client = await brokenFeeds.AcceptTcpClientAsync())
                     {
                         var stream = client.GetStream();
-                        await stream.ReadAsync(new byte[8192], 0, 8192);
+                        await stream.ReadAtLeastAsync(new byte[8192], 1, false);
                         var page = "<html>Service Unavailable</html>";
                         var answer = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Length: {page.Length}\r\nConnection: close\r\n\r\n{page}");
                         await stream.WriteAsync(answer, 0, answer.Length);
