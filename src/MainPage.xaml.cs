@@ -16,7 +16,7 @@ namespace GalsaVan
         /// OnAppearing clears it again, so every other button on this page is ignored until the
         /// page shows once more (or until Message finds it cannot send).
         /// </summary>
-        private bool value;
+        private bool clicked;
         public MainPage()
         {
             this.InitializeComponent();
@@ -32,94 +32,94 @@ namespace GalsaVan
             base.OnAppearing();
             // Clearing the guard here, not after PushAsync, keeps the buttons locked until the
             // user comes back to the menu.
-            value = false;
+            clicked = false;
         }
 
         private async void Services_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Services());
             }
         }
         private async void package_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Pages.Burial_Package());
             }
         }
         private async void Immediate_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Immediate_Web());
             }
         }
         private async void Share_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Social_Security_Benefits());
             }
         }
         private async void Muslim_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Caskets());
             }
         }
         private async void Shipping_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Plan_Ahead());
             }
         }
         private async void Gallery_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Gallery_Page());
             }
         }
         private async void Forms_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Forms());
             }
         }
         private async void Website_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Website());
             }
         }
         private async void Facebook_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new Facebook());
             }
         }
         private async void More_Button_Clicked(object sender, EventArgs e)
         {
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 await Navigation.PushAsync(new More());
             }
         }
@@ -131,25 +131,25 @@ namespace GalsaVan
         public void Message_Button_Clicked(object sender, EventArgs e)
         {
 
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 var messenger = CrossMessaging.Current.SmsMessenger;
                 // Both numbers go in one comma-separated string. When CanSendSms is false, nothing
                 // is sent and the guard is cleared.
                 if (messenger.CanSendSms)
                     messenger.SendSms("+1(555)010-0101, +1(555)010-0102");
                 else
-                    value = false;
+                    clicked = false;
 
             }
         }
         public void Call_Button_Clicked(object sender, EventArgs e)
         {
 
-            if (value == false)
+            if (clicked == false)
             {
-                value = true;
+                clicked = true;
                 // The tel: URI opens the dialer only where MakePhoneCall cannot. OpenAsync is not
                 // awaited, so any failure it raises is not seen here.
                 var phoneDialer = CrossMessaging.Current.PhoneDialer;
