@@ -18,14 +18,13 @@ namespace GalsaVan.TabbedPages
         public Hotels(string city)
         {
             InitializeComponent();
-            var city1 = city;
             if (CrossConnectivity.Current.IsConnected)
             {
                 try
                 { 
                     // GetData is async void, so the try here only catches what it throws before
                     // its first await; GetData handles a failed download or parse after that.
-                    GetData(city1);
+                    GetData(city);
                     // The loading mask is shown after GetData starts, and it runs until its first
                     // await before this line, so HideDialog only runs after LoadDialog has shown
                     // the mask.
@@ -50,13 +49,12 @@ namespace GalsaVan.TabbedPages
                 string result = await hc.GetStringAsync("https://hotels-data.example/app_data/json/hotels.json");
                 data = JsonConvert.DeserializeObject<List<HotelsData>>(result);
                 HideDialog();
-                string cityname = city;
                 // The JSON field Title holds the city name, so entries are matched by exact,
                 // case-sensitive city; no match gives an empty list, not an error.
-                var objt = data.Where(s1 => s1.Title == cityname)
+                var hotelsData = data.Where(s1 => s1.Title == city)
                         .Select(s1 => new HotelsData{Phone=s1.Phone, Title = s1.Description ,Address=s1.Address, id = s1.id}).ToList();
-                Title = cityname;
-                hotelsLIst.ItemsSource = objt;
+                Title = city;
+                hotelsLIst.ItemsSource = hotelsData;
             }
             catch
             {
@@ -90,23 +88,23 @@ namespace GalsaVan.TabbedPages
         {
             try
             {
-            HotelsData mylist = (HotelsData)e.Item;
-            var action = await DisplayActionSheet(mylist.Title, "Close", null, mylist.Phone,mylist.Address);
+            HotelsData item = (HotelsData)e.Item;
+            var action = await DisplayActionSheet(item.Title, "Close", null, item.Phone,item.Address);
             // Comparing the chosen text to Phone then Address means that if both are equal, only
             // the call branch runs.
-            if (action == mylist.Phone)
+            if (action == item.Phone)
             {
                     var phoneDialer = CrossMessaging.Current.PhoneDialer;
                     // Without braces only MakePhoneCall is conditional; the return always runs.
-                    if (mylist.Phone != null && mylist.Phone.Length > 0 &&
+                    if (item.Phone != null && item.Phone.Length > 0 &&
                        phoneDialer.CanMakePhoneCall)
 
-                        phoneDialer.MakePhoneCall(mylist.Phone);
+                        phoneDialer.MakePhoneCall(item.Phone);
                         return;
             }
-            else if (action == mylist.Address)
+            else if (action == item.Address)
             {
-                    await CrossExternalMaps.Current.NavigateTo(mylist.Title, mylist.Address, mylist.Title, null, null, "USA", "");
+                    await CrossExternalMaps.Current.NavigateTo(item.Title, item.Address, item.Title, null, null, "USA", "");
                 }
              }
             catch (Exception)
@@ -121,11 +119,11 @@ namespace GalsaVan.TabbedPages
            
             // The hidden button's text is bound to Phone, so the tapped number is read from the
             // button itself.
-            var name = (sender as Button).Text;
+            var phone = (sender as Button).Text;
             var phoneDialer = CrossMessaging.Current.PhoneDialer;
-            if (name != null && name.Length>0 && phoneDialer.CanMakePhoneCall)
+            if (phone != null && phone.Length>0 && phoneDialer.CanMakePhoneCall)
             {
-                phoneDialer.MakePhoneCall(name.ToString());
+                phoneDialer.MakePhoneCall(phone);
             }
                        
         }
@@ -138,7 +136,7 @@ namespace GalsaVan.TabbedPages
                 // making sure the address is click
                 var address = (sender as Button).Text;
                 // The hidden button's text is bound to Address; nothing happens when offline.
-                CrossExternalMaps.Current.NavigateTo("", address.ToString(), null, null, null, "USA", "");
+                CrossExternalMaps.Current.NavigateTo("", address, null, null, null, "USA", "");
             }
                        
         }

@@ -95,8 +95,8 @@ namespace GalsaVan.TabbedPages
         }
         public async void itemclicked(object sender, ItemTappedEventArgs e)
         {
-            var result = ((MosquesData)e.Item).City;
-            await Navigation.PushAsync(new Mosques(result));
+            var city = ((MosquesData)e.Item).City;
+            await Navigation.PushAsync(new Mosques(city));
             // Clearing the selection lets the same city be tapped again after returning.
             MosquesList.SelectedItem = null;
         }

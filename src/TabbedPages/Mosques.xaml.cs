@@ -54,7 +54,6 @@ namespace GalsaVan.TabbedPages
         {
 
             HttpClient client = new HttpClient();
-            var cityname = city;
 
 
             string res;
@@ -78,7 +77,7 @@ namespace GalsaVan.TabbedPages
            
 
 
-            var newData = data.Where(s1 => s1.City == cityname).Select(s1 => new MosquesData
+            var newData = data.Where(s1 => s1.City == city).Select(s1 => new MosquesData
             {
                 Phone = s1.Phone,
                 Title = s1.Title,
@@ -88,7 +87,7 @@ namespace GalsaVan.TabbedPages
             }).ToList();
        
            
-            this.Title = cityname;
+            this.Title = city;
             hotelsLIst.ItemsSource = newData;
       
         }
@@ -160,7 +159,7 @@ namespace GalsaVan.TabbedPages
                 var phone = (sender as Button).Text;
                 var phoneDialer = CrossMessaging.Current.PhoneDialer;
                 if (phone != null && phone.Length > 0 && phoneDialer.CanMakePhoneCall)
-                    phoneDialer.MakePhoneCall(phone.ToString());
+                    phoneDialer.MakePhoneCall(phone);
             
         }
 
@@ -175,7 +174,7 @@ namespace GalsaVan.TabbedPages
 
                 CrossExternalMaps.Current.NavigateTo(
        "",
-       address.ToString(),
+       address,
        null,
        null,
        null,
