@@ -85,9 +85,9 @@ namespace GalsaVan.Pages
         {
             try {
                 var item = (GalleryData)e.Item;
-                string apkname = item.Title;
+                string title = item.Title;
                 string weburl = item.Description;
-                if (apkname.Equals("Video"))
+                if (title.Equals("Video"))
                 {
                     await Navigation.PushAsync(new Webview(weburl));
                     GallerylistView.SelectedItem = null;

@@ -16,13 +16,12 @@ namespace GalsaVan.Pages
         public Webview(string url)
         {
             InitializeComponent();
-            string MyUrl = url;
 
 
             // With no connection the source is never set, so the page stays blank after the alert.
             if (checkConnectivity())
             {
-                webview.Source = MyUrl;
+                webview.Source = url;
             }
         }
         protected override void OnAppearing()

@@ -60,8 +60,7 @@ namespace GalsaVan.TabbedPages
             try
             {
                 var client = new HttpClient();
-                var streamTask = client.GetStringAsync("https://memorials.example/app_data/json/contact.json");
-                var content = await streamTask;
+                var content = await client.GetStringAsync("https://memorials.example/app_data/json/contact.json");
 
                 // The feed must be a JSON array of ContactData objects. ItemsSource is assigned only
                 // after the download completes, so the list stays empty until then.

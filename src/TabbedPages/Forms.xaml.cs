@@ -35,7 +35,6 @@ namespace GalsaVan.TabbedPages
         {
             var selecteditem = e.Item as FormsData;
             var url = selecteditem.URL;
-            var title = selecteditem.Title;
 
            
             Device.OpenUri(new System.Uri(url));

@@ -88,8 +88,6 @@ namespace GalsaVan.TabbedPages
             // Items come from the server list, so each tap carries one MoreData.
             var item = (MoreData)e.Item;
             var Section1 = item.Section1;
-            var Section2 = item.Section2;
-            var Section3 = item.Section3;
 
 
             // Contact Us
