@@ -11,8 +11,8 @@ namespace GalsaVan.Pages
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Immediate_Service : ContentPage
     {
-        string firstNameText, MiddleNameText, lastNameText, akaText, dobText, countryText, dodText, ssnText,
-            educationlevelText, choice1Text, choice2Text, choice3Text, occupationText, bussinessText, yioText,
+        string firstNameText, middleNameText, lastNameText, akaText, dobText, countryText, dodText, ssnText,
+            educationlevelText, choice1Text, choice2Text, choice3Text, occupationText, businessText, yioText,
             decaddressText, cityText, zipText, countyText, yicountyText, spousefnameText, spousemnameText, spouselnameText,
             fatherfnameText, fathermnameText, fatherlnameText,  fatherbirthcountryText, motherfnameText, mothermnameText, motherlnameText,  motherbirthcountryText,
             infornameText, inforelationText, inforaddressText, inforphoneText, infoemailText;
@@ -144,7 +144,7 @@ namespace GalsaVan.Pages
 
                 
                     firstNameText = fname.Text;
-                    MiddleNameText = mname.Text;
+                    middleNameText = mname.Text;
                     lastNameText = lname.Text;
                     akaText = aka.Text;
                     dobText = dob.Text;
@@ -156,7 +156,7 @@ namespace GalsaVan.Pages
                     choice2Text = choice2.Text;
                     choice3Text = choice3.Text;
                     occupationText = occupation.Text;
-                    bussinessText = business.Text;
+                    businessText = business.Text;
                     yioText = yio.Text;
                     decaddressText = decaddress.Text;
                     cityText = city.Text;
@@ -190,13 +190,13 @@ namespace GalsaVan.Pages
 
                 StringBuilder myString = new StringBuilder("");
                 myString.Append("FirstName: ");
-                myString.Append(firstNameText.ToString());
+                myString.Append(firstNameText);
                 myString.AppendLine();
                 myString.Append("MiddleName: ");
-                myString.Append(MiddleNameText.ToString());
+                myString.Append(middleNameText);
                 myString.AppendLine();
                 myString.Append("LastName: ");
-                myString.Append(lastNameText.ToString());
+                myString.Append(lastNameText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Aka: ");
@@ -204,149 +204,149 @@ namespace GalsaVan.Pages
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Date of Birth: ");
-                myString.Append(dobText.ToString());
+                myString.Append(dobText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Country/State of Birth: ");
-                myString.Append(countryText.ToString());
+                myString.Append(countryText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Date of Death: ");
-                myString.Append(dodText.ToString());
+                myString.Append(dodText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Social Security Number: ");
-                myString.Append(ssnText.ToString());
+                myString.Append(ssnText);
                 myString.AppendLine();
                 myString.AppendLine();
                 var usforce = usforces.Items[usforces.SelectedIndex];
                 myString.Append("Ever Served in US Armed Forces: ");
-                myString.Append(usforce.ToString());
+                myString.Append(usforce);
                 myString.AppendLine();
 
 
 
                 var maritalstat = maritalstatus.Items[maritalstatus.SelectedIndex];
                 myString.Append("Marital Status: ");
-                myString.Append(maritalstat.ToString());
+                myString.Append(maritalstat);
                 myString.AppendLine();
 
                 myString.Append("Highest Education Level: ");
-                myString.Append(educationlevelText.ToString());
+                myString.Append(educationlevelText);
                 myString.AppendLine();
                 myString.AppendLine();
 
 
                 var decedenthispanic = decedentorigin.Items[decedentorigin.SelectedIndex];
                 myString.Append("Was Decedent Hispanic/Latino/Spanish?: ");
-                myString.Append(decedenthispanic.ToString());
+                myString.Append(decedenthispanic);
                 myString.AppendLine();
                 myString.Append("Decedant's Race: ");
                 myString.AppendLine();
                 myString.Append("Choice1: ");
-                myString.Append(choice1Text.ToString());
+                myString.Append(choice1Text);
                 myString.AppendLine();
                 myString.Append("Choice2: ");
-                myString.Append(choice2Text.ToString());
+                myString.Append(choice2Text);
                 myString.AppendLine();
                 myString.Append("Choice3: ");
-                myString.Append(choice3Text.ToString());
+                myString.Append(choice3Text);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Occupation: ");
-                myString.Append(occupationText.ToString());
+                myString.Append(occupationText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Kind of Business: ");
-                myString.Append(bussinessText.ToString());
+                myString.Append(businessText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Years in Occupation: ");
-                myString.Append(yioText.ToString());
+                myString.Append(yioText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Decedant's Address: ");
-                myString.Append(decaddressText.ToString());
+                myString.Append(decaddressText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("City: ");
-                myString.Append(cityText.ToString());
+                myString.Append(cityText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Zip: ");
-                myString.Append(zipText.ToString());
+                myString.Append(zipText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("County: ");
-                myString.Append(countyText.ToString());
+                myString.Append(countyText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Years in County: ");
-                myString.Append(yicountyText.ToString());
+                myString.Append(yicountyText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Surviving Spouse: ");
                 myString.AppendLine();
                 myString.Append("First Name: ");
-                myString.Append(spousefnameText.ToString());
+                myString.Append(spousefnameText);
                 myString.AppendLine();
                 myString.Append("Middle Name: ");
-                myString.Append(spousemnameText.ToString());
+                myString.Append(spousemnameText);
                 myString.AppendLine();
                 myString.Append("Last Name: ");
-                myString.Append(spouselnameText.ToString());
+                myString.Append(spouselnameText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Decedant's Father: ");
                 myString.AppendLine();
                 myString.Append("First Name: ");
-                myString.Append( fatherfnameText.ToString());
+                myString.Append(fatherfnameText);
                 myString.AppendLine();
                 myString.Append("Middle Name: ");
-                myString.Append(fathermnameText.ToString());
+                myString.Append(fathermnameText);
                 myString.AppendLine();
                 myString.Append("Last Name: ");
-                myString.Append(fatherlnameText.ToString());
+                myString.Append(fatherlnameText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Decendant's Father Birth Country/State: ");
-                myString.Append(fatherbirthcountryText.ToString());
+                myString.Append(fatherbirthcountryText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Decedant's Mother (Birth Name): ");
                 myString.AppendLine();
                 myString.Append("First Name: ");
-                myString.Append(motherfnameText.ToString());
+                myString.Append(motherfnameText);
                 myString.AppendLine();
                 myString.Append("Middle Name: ");
-                myString.Append(mothermnameText.ToString());
+                myString.Append(mothermnameText);
                 myString.AppendLine();
                 myString.Append("Last Name: ");
-                myString.Append(motherlnameText.ToString());
+                myString.Append(motherlnameText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Decendant's Mother Birth Country/State: "); 
-                myString.Append(motherbirthcountryText.ToString());
+                myString.Append(motherbirthcountryText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Informant's Name: ");
-                myString.Append(infornameText.ToString());
+                myString.Append(infornameText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Informant's Relation: ");
-                myString.Append(inforelationText.ToString());
+                myString.Append(inforelationText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Informant's Address: ");
-                myString.Append(inforaddressText.ToString());
+                myString.Append(inforaddressText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Informant's Phone: ");
-                myString.Append(inforphoneText.ToString());
+                myString.Append(inforphoneText);
                 myString.AppendLine();
                 myString.AppendLine();
                 myString.Append("Informant's Email: ");
-                myString.Append(infoemailText.ToString());
+                myString.Append(infoemailText);
                 myString.AppendLine();
                 myString.AppendLine();
                 var emailMessenger = CrossMessaging.Current.EmailMessenger;
